@@ -1,0 +1,1 @@
+<%@ Page language="c#" Codebehind="AsyncForm.aspx.cs" AutoEventWireup="false" Inherits="WebTests.Async.AsyncForm" %>
