@@ -57,13 +57,13 @@ namespace WebTests.Async
 			{
 				// create an expensive operation and stick it in session
 				Operation = new AsyncOperation();
+				// begin it now, so the result is ready 25 seconds after this first visit
+				IAsyncResult started = OperationResult;
 				KeepPolling = true;
 				Response.Write("Started AsyncOperation");
 			}
 			else if(KeepPolling)
 			{
-				// The first visit never reads this property, so the task starts on the second
-				// visit, not the first.
 				if(OperationResult.IsCompleted)
 				{
 					// EndInvoke runs once, after which polling stops; the finished result is not
